@@ -92,350 +92,350 @@ namespace CelticArmory
             // item is created. Crafting.Add gives the station prefab name and the minimum station
             // level. RequiredItems is the cost of the first craft, RequiredUpgradeItems is the
             // cost used when raising quality, and CraftAmount 1 yields one item per craft.
-            ItemManager.Item mudFilledWheelPiece = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item warfalxIron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_warfalx_iron");
             // The three warfalx tiers keep the upgrade metal at half the crafting metal: 40 to 20
             // Iron, 60 to 30 Silver, 60 to 30 BlackMetal. A new tier would follow the same ratio.
-            mudFilledWheelPiece.Crafting.Add("forge", 1);
-            mudFilledWheelPiece.RequiredItems.Add("TrophyDraugrElite", 1, 0);
-            mudFilledWheelPiece.RequiredItems.Add("FineWood", 8, 0);
-            mudFilledWheelPiece.RequiredItems.Add("Iron", 40, 0);
-            mudFilledWheelPiece.RequiredItems.Add("LeatherScraps", 9, 0);
-            mudFilledWheelPiece.RequiredUpgradeItems.Add("Iron", 20, 0);
-            mudFilledWheelPiece.RequiredUpgradeItems.Add("LeatherScraps", 3, 0);
-            mudFilledWheelPiece.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece2 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            warfalxIron.Crafting.Add("forge", 1);
+            warfalxIron.RequiredItems.Add("TrophyDraugrElite", 1, 0);
+            warfalxIron.RequiredItems.Add("FineWood", 8, 0);
+            warfalxIron.RequiredItems.Add("Iron", 40, 0);
+            warfalxIron.RequiredItems.Add("LeatherScraps", 9, 0);
+            warfalxIron.RequiredUpgradeItems.Add("Iron", 20, 0);
+            warfalxIron.RequiredUpgradeItems.Add("LeatherScraps", 3, 0);
+            warfalxIron.CraftAmount = 1;
+            ItemManager.Item warfalxSilver = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_warfalx_silver");
-            mudFilledWheelPiece2.Crafting.Add("forge", 1);
-            mudFilledWheelPiece2.RequiredItems.Add("TrophyFenring", 1, 0);
-            mudFilledWheelPiece2.RequiredItems.Add("FineWood", 8, 0);
-            mudFilledWheelPiece2.RequiredItems.Add("Silver", 60, 0);
-            mudFilledWheelPiece2.RequiredItems.Add("Iron", 10, 0);
-            mudFilledWheelPiece2.RequiredUpgradeItems.Add("Silver", 30, 0);
-            mudFilledWheelPiece2.RequiredUpgradeItems.Add("Iron", 5, 0);
-            mudFilledWheelPiece2.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece3 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            warfalxSilver.Crafting.Add("forge", 1);
+            warfalxSilver.RequiredItems.Add("TrophyFenring", 1, 0);
+            warfalxSilver.RequiredItems.Add("FineWood", 8, 0);
+            warfalxSilver.RequiredItems.Add("Silver", 60, 0);
+            warfalxSilver.RequiredItems.Add("Iron", 10, 0);
+            warfalxSilver.RequiredUpgradeItems.Add("Silver", 30, 0);
+            warfalxSilver.RequiredUpgradeItems.Add("Iron", 5, 0);
+            warfalxSilver.CraftAmount = 1;
+            ItemManager.Item warfalxBlackmetal = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_warfalx_blackmetal");
-            mudFilledWheelPiece3.Crafting.Add("forge", 1);
-            mudFilledWheelPiece3.RequiredItems.Add("TrophyGoblin", 2, 0);
-            mudFilledWheelPiece3.RequiredItems.Add("BlackMetal", 60, 0);
-            mudFilledWheelPiece3.RequiredItems.Add("LinenThread", 9, 0);
-            mudFilledWheelPiece3.RequiredUpgradeItems.Add("BlackMetal", 30, 0);
-            mudFilledWheelPiece3.RequiredUpgradeItems.Add("LinenThread", 3, 0);
-            mudFilledWheelPiece3.CraftAmount = 1;
+            warfalxBlackmetal.Crafting.Add("forge", 1);
+            warfalxBlackmetal.RequiredItems.Add("TrophyGoblin", 2, 0);
+            warfalxBlackmetal.RequiredItems.Add("BlackMetal", 60, 0);
+            warfalxBlackmetal.RequiredItems.Add("LinenThread", 9, 0);
+            warfalxBlackmetal.RequiredUpgradeItems.Add("BlackMetal", 30, 0);
+            warfalxBlackmetal.RequiredUpgradeItems.Add("LinenThread", 3, 0);
+            warfalxBlackmetal.CraftAmount = 1;
             // The greatspear tiers follow the same halving rule: 8 to 4 Bronze, 30 to 15 Iron, 20
             // to 10 Silver, 30 to 15 BlackMetal.
-            ItemManager.Item celticItem = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item greatspearBronze = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_greatspear_bronze");
-            celticItem.Crafting.Add("forge", 1);
-            celticItem.RequiredItems.Add("FineWood", 10, 0);
-            celticItem.RequiredItems.Add("Bronze", 8, 0);
-            celticItem.RequiredItems.Add("LeatherScraps", 2, 0);
-            celticItem.RequiredUpgradeItems.Add("Bronze", 4, 0);
-            celticItem.CraftAmount = 1;
-            ItemManager.Item celticItem3 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            greatspearBronze.Crafting.Add("forge", 1);
+            greatspearBronze.RequiredItems.Add("FineWood", 10, 0);
+            greatspearBronze.RequiredItems.Add("Bronze", 8, 0);
+            greatspearBronze.RequiredItems.Add("LeatherScraps", 2, 0);
+            greatspearBronze.RequiredUpgradeItems.Add("Bronze", 4, 0);
+            greatspearBronze.CraftAmount = 1;
+            ItemManager.Item greatspearIron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_greatspear_iron");
-            celticItem3.Crafting.Add("forge", 1);
-            celticItem3.RequiredItems.Add("FineWood", 10, 0);
-            celticItem3.RequiredItems.Add("Iron", 30, 0);
-            celticItem3.RequiredItems.Add("LeatherScraps", 2, 0);
-            celticItem3.RequiredUpgradeItems.Add("Iron", 15, 0);
-            celticItem3.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece9 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            greatspearIron.Crafting.Add("forge", 1);
+            greatspearIron.RequiredItems.Add("FineWood", 10, 0);
+            greatspearIron.RequiredItems.Add("Iron", 30, 0);
+            greatspearIron.RequiredItems.Add("LeatherScraps", 2, 0);
+            greatspearIron.RequiredUpgradeItems.Add("Iron", 15, 0);
+            greatspearIron.CraftAmount = 1;
+            ItemManager.Item greatspearSilver = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_greatspear_silver");
-            mudFilledWheelPiece9.Crafting.Add("forge", 1);
-            mudFilledWheelPiece9.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece9.RequiredItems.Add("Silver", 20, 0);
-            mudFilledWheelPiece9.RequiredItems.Add("Iron", 40, 0);
-            mudFilledWheelPiece9.RequiredItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece9.RequiredUpgradeItems.Add("Silver", 10, 0);
-            mudFilledWheelPiece9.RequiredUpgradeItems.Add("Iron", 10, 0);
-            mudFilledWheelPiece9.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece1 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            greatspearSilver.Crafting.Add("forge", 1);
+            greatspearSilver.RequiredItems.Add("FineWood", 10, 0);
+            greatspearSilver.RequiredItems.Add("Silver", 20, 0);
+            greatspearSilver.RequiredItems.Add("Iron", 40, 0);
+            greatspearSilver.RequiredItems.Add("LeatherScraps", 2, 0);
+            greatspearSilver.RequiredUpgradeItems.Add("Silver", 10, 0);
+            greatspearSilver.RequiredUpgradeItems.Add("Iron", 10, 0);
+            greatspearSilver.CraftAmount = 1;
+            ItemManager.Item greatspearBlackmetal = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_greatspear_blackmetal");
-            mudFilledWheelPiece1.Crafting.Add("forge", 1);
-            mudFilledWheelPiece1.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece1.RequiredItems.Add("BlackMetal", 30, 0);
-            mudFilledWheelPiece1.RequiredItems.Add("LinenThread", 5, 0);
-            mudFilledWheelPiece1.RequiredUpgradeItems.Add("BlackMetal", 15, 0);
-            mudFilledWheelPiece1.RequiredUpgradeItems.Add("LinenThread", 5, 0);
-            mudFilledWheelPiece1.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece12 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            greatspearBlackmetal.Crafting.Add("forge", 1);
+            greatspearBlackmetal.RequiredItems.Add("FineWood", 10, 0);
+            greatspearBlackmetal.RequiredItems.Add("BlackMetal", 30, 0);
+            greatspearBlackmetal.RequiredItems.Add("LinenThread", 5, 0);
+            greatspearBlackmetal.RequiredUpgradeItems.Add("BlackMetal", 15, 0);
+            greatspearBlackmetal.RequiredUpgradeItems.Add("LinenThread", 5, 0);
+            greatspearBlackmetal.CraftAmount = 1;
+            ItemManager.Item javelinBronze = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_javelin_bronze");
-            mudFilledWheelPiece12.Crafting.Add("forge", 1);
-            mudFilledWheelPiece12.RequiredItems.Add("FineWood", 5, 0);
-            mudFilledWheelPiece12.RequiredItems.Add("Bronze", 6, 0);
-            mudFilledWheelPiece12.RequiredItems.Add("DeerHide", 2, 0);
-            mudFilledWheelPiece12.RequiredUpgradeItems.Add("Bronze", 4, 0);
-            mudFilledWheelPiece12.RequiredUpgradeItems.Add("DeerHide", 1, 0);
-            mudFilledWheelPiece12.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece13 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            javelinBronze.Crafting.Add("forge", 1);
+            javelinBronze.RequiredItems.Add("FineWood", 5, 0);
+            javelinBronze.RequiredItems.Add("Bronze", 6, 0);
+            javelinBronze.RequiredItems.Add("DeerHide", 2, 0);
+            javelinBronze.RequiredUpgradeItems.Add("Bronze", 4, 0);
+            javelinBronze.RequiredUpgradeItems.Add("DeerHide", 1, 0);
+            javelinBronze.CraftAmount = 1;
+            ItemManager.Item javelinIron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_javelin_iron");
-            mudFilledWheelPiece13.Crafting.Add("forge", 1);
-            mudFilledWheelPiece13.RequiredItems.Add("ElderBark", 10, 0);
-            mudFilledWheelPiece13.RequiredItems.Add("Iron", 10, 0);
-            mudFilledWheelPiece13.RequiredItems.Add("TrollHide", 4, 0);
-            mudFilledWheelPiece13.RequiredUpgradeItems.Add("ElderBark", 5, 0);
-            mudFilledWheelPiece13.RequiredUpgradeItems.Add("TrollHide", 2, 0);
-            mudFilledWheelPiece13.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece15 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            javelinIron.Crafting.Add("forge", 1);
+            javelinIron.RequiredItems.Add("ElderBark", 10, 0);
+            javelinIron.RequiredItems.Add("Iron", 10, 0);
+            javelinIron.RequiredItems.Add("TrollHide", 4, 0);
+            javelinIron.RequiredUpgradeItems.Add("ElderBark", 5, 0);
+            javelinIron.RequiredUpgradeItems.Add("TrollHide", 2, 0);
+            javelinIron.CraftAmount = 1;
+            ItemManager.Item willowjavelinSilver = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_willowjavelin_silver");
-            mudFilledWheelPiece15.Crafting.Add("forge", 1);
-            mudFilledWheelPiece15.RequiredItems.Add("FineWood", 6, 0);
-            mudFilledWheelPiece15.RequiredItems.Add("Silver", 10, 0);
-            mudFilledWheelPiece15.RequiredItems.Add("Iron", 6, 0);
-            mudFilledWheelPiece15.RequiredItems.Add("DeerHide", 3, 0);
-            mudFilledWheelPiece15.RequiredUpgradeItems.Add("FineWood", 3, 0);
-            mudFilledWheelPiece15.RequiredUpgradeItems.Add("Silver", 5, 0);
-            mudFilledWheelPiece15.RequiredUpgradeItems.Add("Iron", 3, 0);
-            mudFilledWheelPiece15.RequiredUpgradeItems.Add("DeerHide", 2, 0);
-            mudFilledWheelPiece15.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece17 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            willowjavelinSilver.Crafting.Add("forge", 1);
+            willowjavelinSilver.RequiredItems.Add("FineWood", 6, 0);
+            willowjavelinSilver.RequiredItems.Add("Silver", 10, 0);
+            willowjavelinSilver.RequiredItems.Add("Iron", 6, 0);
+            willowjavelinSilver.RequiredItems.Add("DeerHide", 3, 0);
+            willowjavelinSilver.RequiredUpgradeItems.Add("FineWood", 3, 0);
+            willowjavelinSilver.RequiredUpgradeItems.Add("Silver", 5, 0);
+            willowjavelinSilver.RequiredUpgradeItems.Add("Iron", 3, 0);
+            willowjavelinSilver.RequiredUpgradeItems.Add("DeerHide", 2, 0);
+            willowjavelinSilver.CraftAmount = 1;
+            ItemManager.Item willowjavelinGold = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_willowjavelin_gold");
-            mudFilledWheelPiece17.Crafting.Add("forge", 1);
-            mudFilledWheelPiece17.RequiredItems.Add("FineWood", 6, 0);
+            willowjavelinGold.Crafting.Add("forge", 1);
+            willowjavelinGold.RequiredItems.Add("FineWood", 6, 0);
             // Coins are used up like any other material: 500 to craft and 200 to upgrade.
-            mudFilledWheelPiece17.RequiredItems.Add("Coins", 500, 0);
-            mudFilledWheelPiece17.RequiredItems.Add("BlackMetal", 10, 0);
-            mudFilledWheelPiece17.RequiredItems.Add("DeerHide", 3, 0);
-            mudFilledWheelPiece17.RequiredUpgradeItems.Add("FineWood", 3, 0);
-            mudFilledWheelPiece17.RequiredUpgradeItems.Add("Coins", 200, 0);
-            mudFilledWheelPiece17.RequiredUpgradeItems.Add("BlackMetal", 5, 0);
-            mudFilledWheelPiece17.RequiredUpgradeItems.Add("DeerHide", 2, 0);
-            mudFilledWheelPiece17.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece18 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            willowjavelinGold.RequiredItems.Add("Coins", 500, 0);
+            willowjavelinGold.RequiredItems.Add("BlackMetal", 10, 0);
+            willowjavelinGold.RequiredItems.Add("DeerHide", 3, 0);
+            willowjavelinGold.RequiredUpgradeItems.Add("FineWood", 3, 0);
+            willowjavelinGold.RequiredUpgradeItems.Add("Coins", 200, 0);
+            willowjavelinGold.RequiredUpgradeItems.Add("BlackMetal", 5, 0);
+            willowjavelinGold.RequiredUpgradeItems.Add("DeerHide", 2, 0);
+            willowjavelinGold.CraftAmount = 1;
+            ItemManager.Item swordGaliciron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_sword_galiciron");
-            mudFilledWheelPiece18.Crafting.Add("forge", 1);
-            mudFilledWheelPiece18.RequiredItems.Add("FineWood", 2, 0);
-            mudFilledWheelPiece18.RequiredItems.Add("Iron", 20, 0);
-            mudFilledWheelPiece18.RequiredItems.Add("LeatherScraps", 3, 0);
-            mudFilledWheelPiece18.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            mudFilledWheelPiece18.RequiredUpgradeItems.Add("Iron", 10, 0);
-            mudFilledWheelPiece18.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece18.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece19 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            swordGaliciron.Crafting.Add("forge", 1);
+            swordGaliciron.RequiredItems.Add("FineWood", 2, 0);
+            swordGaliciron.RequiredItems.Add("Iron", 20, 0);
+            swordGaliciron.RequiredItems.Add("LeatherScraps", 3, 0);
+            swordGaliciron.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            swordGaliciron.RequiredUpgradeItems.Add("Iron", 10, 0);
+            swordGaliciron.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            swordGaliciron.CraftAmount = 1;
+            ItemManager.Item swordGermaniron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_sword_germaniron");
-            mudFilledWheelPiece19.Crafting.Add("forge", 1);
-            mudFilledWheelPiece19.RequiredItems.Add("FineWood", 2, 0);
-            mudFilledWheelPiece19.RequiredItems.Add("Iron", 20, 0);
-            mudFilledWheelPiece19.RequiredItems.Add("LeatherScraps", 3, 0);
-            mudFilledWheelPiece19.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            mudFilledWheelPiece19.RequiredUpgradeItems.Add("Iron", 10, 0);
-            mudFilledWheelPiece19.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece19.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece21 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            swordGermaniron.Crafting.Add("forge", 1);
+            swordGermaniron.RequiredItems.Add("FineWood", 2, 0);
+            swordGermaniron.RequiredItems.Add("Iron", 20, 0);
+            swordGermaniron.RequiredItems.Add("LeatherScraps", 3, 0);
+            swordGermaniron.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            swordGermaniron.RequiredUpgradeItems.Add("Iron", 10, 0);
+            swordGermaniron.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            swordGermaniron.CraftAmount = 1;
+            ItemManager.Item swordCelticiron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_sword_celticiron");
-            mudFilledWheelPiece21.Crafting.Add("forge", 1);
-            mudFilledWheelPiece21.RequiredItems.Add("FineWood", 2, 0);
-            mudFilledWheelPiece21.RequiredItems.Add("Iron", 20, 0);
-            mudFilledWheelPiece21.RequiredItems.Add("LeatherScraps", 3, 0);
-            mudFilledWheelPiece21.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            mudFilledWheelPiece21.RequiredUpgradeItems.Add("Iron", 10, 0);
-            mudFilledWheelPiece21.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece21.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece22 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            swordCelticiron.Crafting.Add("forge", 1);
+            swordCelticiron.RequiredItems.Add("FineWood", 2, 0);
+            swordCelticiron.RequiredItems.Add("Iron", 20, 0);
+            swordCelticiron.RequiredItems.Add("LeatherScraps", 3, 0);
+            swordCelticiron.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            swordCelticiron.RequiredUpgradeItems.Add("Iron", 10, 0);
+            swordCelticiron.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            swordCelticiron.CraftAmount = 1;
+            ItemManager.Item shieldCelticsilver = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticsilver");
-            mudFilledWheelPiece22.Crafting.Add("forge", 1);
-            mudFilledWheelPiece22.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece22.RequiredItems.Add("Silver", 8, 0);
-            mudFilledWheelPiece22.RequiredItems.Add("Iron", 40, 0);
-            mudFilledWheelPiece22.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece22.RequiredUpgradeItems.Add("Silver", 4, 0);
-            mudFilledWheelPiece22.RequiredUpgradeItems.Add("Iron", 2, 0);
-            mudFilledWheelPiece22.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece31 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticsilver.Crafting.Add("forge", 1);
+            shieldCelticsilver.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticsilver.RequiredItems.Add("Silver", 8, 0);
+            shieldCelticsilver.RequiredItems.Add("Iron", 40, 0);
+            shieldCelticsilver.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticsilver.RequiredUpgradeItems.Add("Silver", 4, 0);
+            shieldCelticsilver.RequiredUpgradeItems.Add("Iron", 2, 0);
+            shieldCelticsilver.CraftAmount = 1;
+            ItemManager.Item shieldCelticsilver1 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticsilver1");
-            mudFilledWheelPiece31.Crafting.Add("forge", 1);
-            mudFilledWheelPiece31.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece31.RequiredItems.Add("Silver", 8, 0);
-            mudFilledWheelPiece31.RequiredItems.Add("Iron", 40, 0);
-            mudFilledWheelPiece31.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece31.RequiredUpgradeItems.Add("Silver", 4, 0);
-            mudFilledWheelPiece31.RequiredUpgradeItems.Add("Iron", 2, 0);
-            mudFilledWheelPiece31.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece35 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticsilver1.Crafting.Add("forge", 1);
+            shieldCelticsilver1.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticsilver1.RequiredItems.Add("Silver", 8, 0);
+            shieldCelticsilver1.RequiredItems.Add("Iron", 40, 0);
+            shieldCelticsilver1.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticsilver1.RequiredUpgradeItems.Add("Silver", 4, 0);
+            shieldCelticsilver1.RequiredUpgradeItems.Add("Iron", 2, 0);
+            shieldCelticsilver1.CraftAmount = 1;
+            ItemManager.Item royalshield = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_royalshield");
-            mudFilledWheelPiece35.Crafting.Add("forge", 1);
-            mudFilledWheelPiece35.RequiredItems.Add("Carapace", 20, 0);
-            mudFilledWheelPiece35.RequiredItems.Add("ScaleHide", 3, 0);
-            mudFilledWheelPiece35.RequiredItems.Add("Eitr", 10, 0);
-            mudFilledWheelPiece35.RequiredUpgradeItems.Add("Carapace", 10, 0);
-            mudFilledWheelPiece35.RequiredUpgradeItems.Add("ScaleHide", 3, 0);
-            mudFilledWheelPiece35.RequiredUpgradeItems.Add("Eitr", 3, 0);
-            mudFilledWheelPiece35.CraftAmount = 1;
+            royalshield.Crafting.Add("forge", 1);
+            royalshield.RequiredItems.Add("Carapace", 20, 0);
+            royalshield.RequiredItems.Add("ScaleHide", 3, 0);
+            royalshield.RequiredItems.Add("Eitr", 10, 0);
+            royalshield.RequiredUpgradeItems.Add("Carapace", 10, 0);
+            royalshield.RequiredUpgradeItems.Add("ScaleHide", 3, 0);
+            royalshield.RequiredUpgradeItems.Add("Eitr", 3, 0);
+            royalshield.CraftAmount = 1;
             // Both round shield prefabs cost one Iron, one Bronze and one Silver, both to craft
             // and to upgrade.
-            ItemManager.Item mudFilledWheelPiece36 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item shieldRound = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_round");
-            mudFilledWheelPiece36.Crafting.Add("forge", 1);
-            mudFilledWheelPiece36.RequiredItems.Add("Iron", 1, 0);
-            mudFilledWheelPiece36.RequiredItems.Add("Bronze", 1, 0);
-            mudFilledWheelPiece36.RequiredItems.Add("Silver", 1, 0);
-            mudFilledWheelPiece36.RequiredUpgradeItems.Add("Iron", 1, 0);
-            mudFilledWheelPiece36.RequiredUpgradeItems.Add("Bronze", 1, 0);
-            mudFilledWheelPiece36.RequiredUpgradeItems.Add("Silver", 1, 0);
-            mudFilledWheelPiece36.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece37 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldRound.Crafting.Add("forge", 1);
+            shieldRound.RequiredItems.Add("Iron", 1, 0);
+            shieldRound.RequiredItems.Add("Bronze", 1, 0);
+            shieldRound.RequiredItems.Add("Silver", 1, 0);
+            shieldRound.RequiredUpgradeItems.Add("Iron", 1, 0);
+            shieldRound.RequiredUpgradeItems.Add("Bronze", 1, 0);
+            shieldRound.RequiredUpgradeItems.Add("Silver", 1, 0);
+            shieldRound.CraftAmount = 1;
+            ItemManager.Item shieldRound1 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_round1");
-            mudFilledWheelPiece37.Crafting.Add("forge", 1);
-            mudFilledWheelPiece37.RequiredItems.Add("Iron", 1, 0);
-            mudFilledWheelPiece37.RequiredItems.Add("Bronze", 1, 0);
-            mudFilledWheelPiece37.RequiredItems.Add("Silver", 1, 0);
-            mudFilledWheelPiece37.RequiredUpgradeItems.Add("Iron", 1, 0);
-            mudFilledWheelPiece37.RequiredUpgradeItems.Add("Bronze", 1, 0);
-            mudFilledWheelPiece37.RequiredUpgradeItems.Add("Silver", 1, 0);
-            ItemManager.Item mudFilledWheelPiece38 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldRound1.Crafting.Add("forge", 1);
+            shieldRound1.RequiredItems.Add("Iron", 1, 0);
+            shieldRound1.RequiredItems.Add("Bronze", 1, 0);
+            shieldRound1.RequiredItems.Add("Silver", 1, 0);
+            shieldRound1.RequiredUpgradeItems.Add("Iron", 1, 0);
+            shieldRound1.RequiredUpgradeItems.Add("Bronze", 1, 0);
+            shieldRound1.RequiredUpgradeItems.Add("Silver", 1, 0);
+            ItemManager.Item shieldCelticbronze = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbronze");
-            mudFilledWheelPiece38.Crafting.Add("forge", 1);
-            mudFilledWheelPiece38.RequiredItems.Add("Bronze", 10, 0);
-            mudFilledWheelPiece38.RequiredItems.Add("Wood", 8, 0);
-            mudFilledWheelPiece38.RequiredUpgradeItems.Add("Bronze", 5, 0);
-            mudFilledWheelPiece38.RequiredUpgradeItems.Add("Wood", 4, 0);
-            mudFilledWheelPiece38.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece39 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticbronze.Crafting.Add("forge", 1);
+            shieldCelticbronze.RequiredItems.Add("Bronze", 10, 0);
+            shieldCelticbronze.RequiredItems.Add("Wood", 8, 0);
+            shieldCelticbronze.RequiredUpgradeItems.Add("Bronze", 5, 0);
+            shieldCelticbronze.RequiredUpgradeItems.Add("Wood", 4, 0);
+            shieldCelticbronze.CraftAmount = 1;
+            ItemManager.Item shieldCelticbronze1 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbronze1");
-            mudFilledWheelPiece39.Crafting.Add("forge", 1);
-            mudFilledWheelPiece39.RequiredItems.Add("Bronze", 10, 0);
-            mudFilledWheelPiece39.RequiredItems.Add("Wood", 8, 0);
-            mudFilledWheelPiece39.RequiredUpgradeItems.Add("Bronze", 5, 0);
-            mudFilledWheelPiece39.RequiredUpgradeItems.Add("Wood", 4, 0);
-            mudFilledWheelPiece39.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece40 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticbronze1.Crafting.Add("forge", 1);
+            shieldCelticbronze1.RequiredItems.Add("Bronze", 10, 0);
+            shieldCelticbronze1.RequiredItems.Add("Wood", 8, 0);
+            shieldCelticbronze1.RequiredUpgradeItems.Add("Bronze", 5, 0);
+            shieldCelticbronze1.RequiredUpgradeItems.Add("Wood", 4, 0);
+            shieldCelticbronze1.CraftAmount = 1;
+            ItemManager.Item shieldCelticbronze2 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbronze2");
-            mudFilledWheelPiece40.Crafting.Add("forge", 1);
-            mudFilledWheelPiece40.RequiredItems.Add("Bronze", 10, 0);
-            mudFilledWheelPiece40.RequiredItems.Add("Wood", 8, 0);
-            mudFilledWheelPiece40.RequiredUpgradeItems.Add("Bronze", 5, 0);
-            mudFilledWheelPiece40.RequiredUpgradeItems.Add("Wood", 4, 0);
-            mudFilledWheelPiece40.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece4 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticbronze2.Crafting.Add("forge", 1);
+            shieldCelticbronze2.RequiredItems.Add("Bronze", 10, 0);
+            shieldCelticbronze2.RequiredItems.Add("Wood", 8, 0);
+            shieldCelticbronze2.RequiredUpgradeItems.Add("Bronze", 5, 0);
+            shieldCelticbronze2.RequiredUpgradeItems.Add("Wood", 4, 0);
+            shieldCelticbronze2.CraftAmount = 1;
+            ItemManager.Item shieldCelticbronze3 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbronze3");
-            mudFilledWheelPiece4.Crafting.Add("forge", 1);
-            mudFilledWheelPiece4.RequiredItems.Add("Bronze", 10, 0);
-            mudFilledWheelPiece4.RequiredItems.Add("Wood", 8, 0);
-            mudFilledWheelPiece4.RequiredUpgradeItems.Add("Bronze", 5, 0);
-            mudFilledWheelPiece4.RequiredUpgradeItems.Add("Wood", 4, 0);
-            mudFilledWheelPiece4.CraftAmount = 1;
+            shieldCelticbronze3.Crafting.Add("forge", 1);
+            shieldCelticbronze3.RequiredItems.Add("Bronze", 10, 0);
+            shieldCelticbronze3.RequiredItems.Add("Wood", 8, 0);
+            shieldCelticbronze3.RequiredUpgradeItems.Add("Bronze", 5, 0);
+            shieldCelticbronze3.RequiredUpgradeItems.Add("Wood", 4, 0);
+            shieldCelticbronze3.CraftAmount = 1;
             // The five celticbm shield prefabs share one recipe: 10 FineWood, 8 BlackMetal and 5
             // Chain to craft, then 10, 4 and 2 to upgrade.
-            ItemManager.Item mudFilledWheelPiece41 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item shieldCelticbm = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbm");
-            mudFilledWheelPiece41.Crafting.Add("forge", 1);
-            mudFilledWheelPiece41.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece41.RequiredItems.Add("BlackMetal", 8, 0);
-            mudFilledWheelPiece41.RequiredItems.Add("Chain", 5, 0);
-            mudFilledWheelPiece41.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece41.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
-            mudFilledWheelPiece41.RequiredUpgradeItems.Add("Chain", 2, 0);
-            mudFilledWheelPiece41.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece42 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticbm.Crafting.Add("forge", 1);
+            shieldCelticbm.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticbm.RequiredItems.Add("BlackMetal", 8, 0);
+            shieldCelticbm.RequiredItems.Add("Chain", 5, 0);
+            shieldCelticbm.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticbm.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
+            shieldCelticbm.RequiredUpgradeItems.Add("Chain", 2, 0);
+            shieldCelticbm.CraftAmount = 1;
+            ItemManager.Item shieldCelticbm1 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbm1");
-            mudFilledWheelPiece42.Crafting.Add("forge", 1);
-            mudFilledWheelPiece42.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece42.RequiredItems.Add("BlackMetal", 8, 0);
-            mudFilledWheelPiece42.RequiredItems.Add("Chain", 5, 0);
-            mudFilledWheelPiece42.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece42.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
-            mudFilledWheelPiece42.RequiredUpgradeItems.Add("Chain", 2, 0);
-            mudFilledWheelPiece42.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece43 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticbm1.Crafting.Add("forge", 1);
+            shieldCelticbm1.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticbm1.RequiredItems.Add("BlackMetal", 8, 0);
+            shieldCelticbm1.RequiredItems.Add("Chain", 5, 0);
+            shieldCelticbm1.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticbm1.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
+            shieldCelticbm1.RequiredUpgradeItems.Add("Chain", 2, 0);
+            shieldCelticbm1.CraftAmount = 1;
+            ItemManager.Item shieldCelticbm2 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbm2");
-            mudFilledWheelPiece43.Crafting.Add("forge", 1);
-            mudFilledWheelPiece43.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece43.RequiredItems.Add("BlackMetal", 8, 0);
-            mudFilledWheelPiece43.RequiredItems.Add("Chain", 5, 0);
-            mudFilledWheelPiece43.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece43.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
-            mudFilledWheelPiece43.RequiredUpgradeItems.Add("Chain", 2, 0);
-            mudFilledWheelPiece43.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece44 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticbm2.Crafting.Add("forge", 1);
+            shieldCelticbm2.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticbm2.RequiredItems.Add("BlackMetal", 8, 0);
+            shieldCelticbm2.RequiredItems.Add("Chain", 5, 0);
+            shieldCelticbm2.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticbm2.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
+            shieldCelticbm2.RequiredUpgradeItems.Add("Chain", 2, 0);
+            shieldCelticbm2.CraftAmount = 1;
+            ItemManager.Item shieldCelticbm3 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbm3");
-            mudFilledWheelPiece44.Crafting.Add("forge", 1);
-            mudFilledWheelPiece44.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece44.RequiredItems.Add("BlackMetal", 8, 0);
-            mudFilledWheelPiece44.RequiredItems.Add("Chain", 5, 0);
-            mudFilledWheelPiece44.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece44.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
-            mudFilledWheelPiece44.RequiredUpgradeItems.Add("Chain", 2, 0);
-            mudFilledWheelPiece44.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece45 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticbm3.Crafting.Add("forge", 1);
+            shieldCelticbm3.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticbm3.RequiredItems.Add("BlackMetal", 8, 0);
+            shieldCelticbm3.RequiredItems.Add("Chain", 5, 0);
+            shieldCelticbm3.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticbm3.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
+            shieldCelticbm3.RequiredUpgradeItems.Add("Chain", 2, 0);
+            shieldCelticbm3.CraftAmount = 1;
+            ItemManager.Item shieldCelticbm4 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticbm4");
-            mudFilledWheelPiece45.Crafting.Add("forge", 1);
-            mudFilledWheelPiece45.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece45.RequiredItems.Add("BlackMetal", 8, 0);
-            mudFilledWheelPiece45.RequiredItems.Add("Chain", 5, 0);
-            mudFilledWheelPiece45.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece45.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
-            mudFilledWheelPiece45.RequiredUpgradeItems.Add("Chain", 2, 0);
-            mudFilledWheelPiece45.CraftAmount = 1;
+            shieldCelticbm4.Crafting.Add("forge", 1);
+            shieldCelticbm4.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticbm4.RequiredItems.Add("BlackMetal", 8, 0);
+            shieldCelticbm4.RequiredItems.Add("Chain", 5, 0);
+            shieldCelticbm4.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticbm4.RequiredUpgradeItems.Add("BlackMetal", 4, 0);
+            shieldCelticbm4.RequiredUpgradeItems.Add("Chain", 2, 0);
+            shieldCelticbm4.CraftAmount = 1;
             // This is the only recipe here that uses the workbench instead of the forge, and it
             // uses only Wood, Resin and LeatherScraps.
-            ItemManager.Item boerescude = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item shieldCelticwood = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticwood");
-            boerescude.Crafting.Add("piece_workbench", 1);
-            boerescude.RequiredItems.Add("Wood", 10, 0);
-            boerescude.RequiredItems.Add("Resin", 4, 0);
-            boerescude.RequiredItems.Add("LeatherScraps", 4, 0);
-            boerescude.RequiredUpgradeItems.Add("Wood", 5, 0);
-            boerescude.RequiredUpgradeItems.Add("Resin", 2, 0);
-            boerescude.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            boerescude.CraftAmount = 1;
+            shieldCelticwood.Crafting.Add("piece_workbench", 1);
+            shieldCelticwood.RequiredItems.Add("Wood", 10, 0);
+            shieldCelticwood.RequiredItems.Add("Resin", 4, 0);
+            shieldCelticwood.RequiredItems.Add("LeatherScraps", 4, 0);
+            shieldCelticwood.RequiredUpgradeItems.Add("Wood", 5, 0);
+            shieldCelticwood.RequiredUpgradeItems.Add("Resin", 2, 0);
+            shieldCelticwood.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            shieldCelticwood.CraftAmount = 1;
             // The four celticiron shield prefabs share one recipe: 10 FineWood, 8 Silver and 5
             // Iron to craft, then 10, 4 and 2 to upgrade.
-            ItemManager.Item mudFilledWheelPiece47 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item shieldCelticiron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticiron");
-            mudFilledWheelPiece47.Crafting.Add("forge", 1);
-            mudFilledWheelPiece47.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece47.RequiredItems.Add("Silver", 8, 0);
-            mudFilledWheelPiece47.RequiredItems.Add("Iron", 5, 0);
-            mudFilledWheelPiece47.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece47.RequiredUpgradeItems.Add("Silver", 4, 0);
-            mudFilledWheelPiece47.RequiredUpgradeItems.Add("Iron", 2, 0);
-            mudFilledWheelPiece47.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece48 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticiron.Crafting.Add("forge", 1);
+            shieldCelticiron.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticiron.RequiredItems.Add("Silver", 8, 0);
+            shieldCelticiron.RequiredItems.Add("Iron", 5, 0);
+            shieldCelticiron.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticiron.RequiredUpgradeItems.Add("Silver", 4, 0);
+            shieldCelticiron.RequiredUpgradeItems.Add("Iron", 2, 0);
+            shieldCelticiron.CraftAmount = 1;
+            ItemManager.Item shieldCelticiron1 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticiron1");
-            mudFilledWheelPiece48.Crafting.Add("forge", 1);
-            mudFilledWheelPiece48.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece48.RequiredItems.Add("Silver", 8, 0);
-            mudFilledWheelPiece48.RequiredItems.Add("Iron", 5, 0);
-            mudFilledWheelPiece48.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece48.RequiredUpgradeItems.Add("Silver", 4, 0);
-            mudFilledWheelPiece48.RequiredUpgradeItems.Add("Iron", 2, 0);
-            mudFilledWheelPiece48.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece49 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticiron1.Crafting.Add("forge", 1);
+            shieldCelticiron1.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticiron1.RequiredItems.Add("Silver", 8, 0);
+            shieldCelticiron1.RequiredItems.Add("Iron", 5, 0);
+            shieldCelticiron1.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticiron1.RequiredUpgradeItems.Add("Silver", 4, 0);
+            shieldCelticiron1.RequiredUpgradeItems.Add("Iron", 2, 0);
+            shieldCelticiron1.CraftAmount = 1;
+            ItemManager.Item shieldCelticiron2 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticiron2");
-            mudFilledWheelPiece49.Crafting.Add("forge", 1);
-            mudFilledWheelPiece49.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece49.RequiredItems.Add("Silver", 8, 0);
-            mudFilledWheelPiece49.RequiredItems.Add("Iron", 5, 0);
-            mudFilledWheelPiece49.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece49.RequiredUpgradeItems.Add("Silver", 4, 0);
-            mudFilledWheelPiece49.RequiredUpgradeItems.Add("Iron", 2, 0);
-            mudFilledWheelPiece49.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece50 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            shieldCelticiron2.Crafting.Add("forge", 1);
+            shieldCelticiron2.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticiron2.RequiredItems.Add("Silver", 8, 0);
+            shieldCelticiron2.RequiredItems.Add("Iron", 5, 0);
+            shieldCelticiron2.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticiron2.RequiredUpgradeItems.Add("Silver", 4, 0);
+            shieldCelticiron2.RequiredUpgradeItems.Add("Iron", 2, 0);
+            shieldCelticiron2.CraftAmount = 1;
+            ItemManager.Item shieldCelticiron3 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_shield_celticiron3");
-            mudFilledWheelPiece50.Crafting.Add("forge", 1);
-            mudFilledWheelPiece50.RequiredItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece50.RequiredItems.Add("Silver", 8, 0);
-            mudFilledWheelPiece50.RequiredItems.Add("Iron", 5, 0);
-            mudFilledWheelPiece50.RequiredUpgradeItems.Add("FineWood", 10, 0);
-            mudFilledWheelPiece50.RequiredUpgradeItems.Add("Silver", 4, 0);
-            mudFilledWheelPiece50.RequiredUpgradeItems.Add("Iron", 2, 0);
-            mudFilledWheelPiece50.CraftAmount = 1;
+            shieldCelticiron3.Crafting.Add("forge", 1);
+            shieldCelticiron3.RequiredItems.Add("FineWood", 10, 0);
+            shieldCelticiron3.RequiredItems.Add("Silver", 8, 0);
+            shieldCelticiron3.RequiredItems.Add("Iron", 5, 0);
+            shieldCelticiron3.RequiredUpgradeItems.Add("FineWood", 10, 0);
+            shieldCelticiron3.RequiredUpgradeItems.Add("Silver", 4, 0);
+            shieldCelticiron3.RequiredUpgradeItems.Add("Iron", 2, 0);
+            shieldCelticiron3.CraftAmount = 1;
             // The upgrade cost is exactly half of each crafting amount, including Coins: 100 to
             // 50.
-            ItemManager.Item batangskris = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item dualdaggerCelticiron = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_dualdagger_celticiron");
-            batangskris.Crafting.Add("forge", 1);
-            batangskris.RequiredItems.Add("Root", 10, 0);
-            batangskris.RequiredItems.Add("Iron", 18, 0);
-            batangskris.RequiredItems.Add("TrollHide", 6, 0);
-            batangskris.RequiredItems.Add("Coins", 100, 0);
-            batangskris.RequiredUpgradeItems.Add("Root", 5, 0);
-            batangskris.RequiredUpgradeItems.Add("Iron", 9, 0);
-            batangskris.RequiredUpgradeItems.Add("TrollHide", 3, 0);
-            batangskris.RequiredUpgradeItems.Add("Coins", 50, 0);
-            batangskris.CraftAmount = 1;
+            dualdaggerCelticiron.Crafting.Add("forge", 1);
+            dualdaggerCelticiron.RequiredItems.Add("Root", 10, 0);
+            dualdaggerCelticiron.RequiredItems.Add("Iron", 18, 0);
+            dualdaggerCelticiron.RequiredItems.Add("TrollHide", 6, 0);
+            dualdaggerCelticiron.RequiredItems.Add("Coins", 100, 0);
+            dualdaggerCelticiron.RequiredUpgradeItems.Add("Root", 5, 0);
+            dualdaggerCelticiron.RequiredUpgradeItems.Add("Iron", 9, 0);
+            dualdaggerCelticiron.RequiredUpgradeItems.Add("TrollHide", 3, 0);
+            dualdaggerCelticiron.RequiredUpgradeItems.Add("Coins", 50, 0);
+            dualdaggerCelticiron.CraftAmount = 1;
             // The knife, dagger, knifeaxe, daggeraxe, knifemace, daggermace, knifesword and
             // daggersword prefabs share one cost: 2 FineWood, 12 Iron and 4 LeatherScraps. The
             // upgrade takes half of each: 1, 6 and 2.
@@ -459,36 +459,36 @@ namespace CelticArmory
             celticdagger.RequiredUpgradeItems.Add("Iron", 6, 0);
             celticdagger.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
             celticdagger.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece51 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item knifeaxe = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_knifeaxe");
-            mudFilledWheelPiece51.Crafting.Add("forge", 1);
-            mudFilledWheelPiece51.RequiredItems.Add("FineWood", 2, 0);
-            mudFilledWheelPiece51.RequiredItems.Add("Iron", 12, 0);
-            mudFilledWheelPiece51.RequiredItems.Add("LeatherScraps", 4, 0);
-            mudFilledWheelPiece51.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            mudFilledWheelPiece51.RequiredUpgradeItems.Add("Iron", 6, 0);
-            mudFilledWheelPiece51.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece51.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece52 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            knifeaxe.Crafting.Add("forge", 1);
+            knifeaxe.RequiredItems.Add("FineWood", 2, 0);
+            knifeaxe.RequiredItems.Add("Iron", 12, 0);
+            knifeaxe.RequiredItems.Add("LeatherScraps", 4, 0);
+            knifeaxe.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            knifeaxe.RequiredUpgradeItems.Add("Iron", 6, 0);
+            knifeaxe.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            knifeaxe.CraftAmount = 1;
+            ItemManager.Item daggeraxe = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_daggeraxe");
-            mudFilledWheelPiece52.Crafting.Add("forge", 1);
-            mudFilledWheelPiece52.RequiredItems.Add("FineWood", 2, 0);
-            mudFilledWheelPiece52.RequiredItems.Add("Iron", 12, 0);
-            mudFilledWheelPiece52.RequiredItems.Add("LeatherScraps", 4, 0);
-            mudFilledWheelPiece52.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            mudFilledWheelPiece52.RequiredUpgradeItems.Add("Iron", 6, 0);
-            mudFilledWheelPiece52.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece52.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece53 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            daggeraxe.Crafting.Add("forge", 1);
+            daggeraxe.RequiredItems.Add("FineWood", 2, 0);
+            daggeraxe.RequiredItems.Add("Iron", 12, 0);
+            daggeraxe.RequiredItems.Add("LeatherScraps", 4, 0);
+            daggeraxe.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            daggeraxe.RequiredUpgradeItems.Add("Iron", 6, 0);
+            daggeraxe.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            daggeraxe.CraftAmount = 1;
+            ItemManager.Item knifemace = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_knifemace");
-            mudFilledWheelPiece53.Crafting.Add("forge", 1);
-            mudFilledWheelPiece53.RequiredItems.Add("FineWood", 2, 0);
-            mudFilledWheelPiece53.RequiredItems.Add("Iron", 12, 0);
-            mudFilledWheelPiece53.RequiredItems.Add("LeatherScraps", 4, 0);
-            mudFilledWheelPiece53.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            mudFilledWheelPiece53.RequiredUpgradeItems.Add("Iron", 6, 0);
-            mudFilledWheelPiece53.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece53.CraftAmount = 1;
+            knifemace.Crafting.Add("forge", 1);
+            knifemace.RequiredItems.Add("FineWood", 2, 0);
+            knifemace.RequiredItems.Add("Iron", 12, 0);
+            knifemace.RequiredItems.Add("LeatherScraps", 4, 0);
+            knifemace.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            knifemace.RequiredUpgradeItems.Add("Iron", 6, 0);
+            knifemace.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            knifemace.CraftAmount = 1;
             ItemManager.Item daggermace = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_daggermace");
             daggermace.Crafting.Add("forge", 1);
@@ -499,73 +499,73 @@ namespace CelticArmory
             daggermace.RequiredUpgradeItems.Add("Iron", 6, 0);
             daggermace.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
             daggermace.CraftAmount = 1;
-            ItemManager.Item mudFilledWheelPiece54 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item knifesword = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_knifesword");
-            mudFilledWheelPiece54.Crafting.Add("forge", 1);
-            mudFilledWheelPiece54.RequiredItems.Add("FineWood", 2, 0);
-            mudFilledWheelPiece54.RequiredItems.Add("Iron", 12, 0);
-            mudFilledWheelPiece54.RequiredItems.Add("LeatherScraps", 4, 0);
-            mudFilledWheelPiece54.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            mudFilledWheelPiece54.RequiredUpgradeItems.Add("Iron", 6, 0);
-            mudFilledWheelPiece54.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            mudFilledWheelPiece54.CraftAmount = 1;
-            ItemManager.Item celticfalcata = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            knifesword.Crafting.Add("forge", 1);
+            knifesword.RequiredItems.Add("FineWood", 2, 0);
+            knifesword.RequiredItems.Add("Iron", 12, 0);
+            knifesword.RequiredItems.Add("LeatherScraps", 4, 0);
+            knifesword.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            knifesword.RequiredUpgradeItems.Add("Iron", 6, 0);
+            knifesword.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            knifesword.CraftAmount = 1;
+            ItemManager.Item daggersword = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_daggersword");
-            celticfalcata.Crafting.Add("forge", 1);
-            celticfalcata.RequiredItems.Add("FineWood", 2, 0);
-            celticfalcata.RequiredItems.Add("Iron", 12, 0);
-            celticfalcata.RequiredItems.Add("LeatherScraps", 4, 0);
-            celticfalcata.RequiredUpgradeItems.Add("FineWood", 1, 0);
-            celticfalcata.RequiredUpgradeItems.Add("Iron", 6, 0);
-            celticfalcata.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
-            celticfalcata.CraftAmount = 1;
+            daggersword.Crafting.Add("forge", 1);
+            daggersword.RequiredItems.Add("FineWood", 2, 0);
+            daggersword.RequiredItems.Add("Iron", 12, 0);
+            daggersword.RequiredItems.Add("LeatherScraps", 4, 0);
+            daggersword.RequiredUpgradeItems.Add("FineWood", 1, 0);
+            daggersword.RequiredUpgradeItems.Add("Iron", 6, 0);
+            daggersword.RequiredUpgradeItems.Add("LeatherScraps", 2, 0);
+            daggersword.CraftAmount = 1;
             // The two bronze helmet prefabs share 5 Bronze and 2 DeerHide, with 3 Bronze to
             // upgrade.
-            ItemManager.Item helmet = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item helmetbronzeOne = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_helmetbronze_one");
-            helmet.Crafting.Add("forge", 1);
-            helmet.RequiredItems.Add("Bronze", 5, 0);
-            helmet.RequiredItems.Add("DeerHide", 2, 0);
-            helmet.RequiredUpgradeItems.Add("Bronze", 3, 0);
-            helmet.CraftAmount = 1;
-            ItemManager.Item wingedhelmet = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            helmetbronzeOne.Crafting.Add("forge", 1);
+            helmetbronzeOne.RequiredItems.Add("Bronze", 5, 0);
+            helmetbronzeOne.RequiredItems.Add("DeerHide", 2, 0);
+            helmetbronzeOne.RequiredUpgradeItems.Add("Bronze", 3, 0);
+            helmetbronzeOne.CraftAmount = 1;
+            ItemManager.Item helmetCelticbronzeTwo = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_helmet_celticbronze_two");
-            wingedhelmet.Crafting.Add("forge", 1);
-            wingedhelmet.RequiredItems.Add("Bronze", 5, 0);
-            wingedhelmet.RequiredItems.Add("DeerHide", 2, 0);
-            wingedhelmet.RequiredUpgradeItems.Add("Bronze", 3, 0);
-            wingedhelmet.CraftAmount = 1;
+            helmetCelticbronzeTwo.Crafting.Add("forge", 1);
+            helmetCelticbronzeTwo.RequiredItems.Add("Bronze", 5, 0);
+            helmetCelticbronzeTwo.RequiredItems.Add("DeerHide", 2, 0);
+            helmetCelticbronzeTwo.RequiredUpgradeItems.Add("Bronze", 3, 0);
+            helmetCelticbronzeTwo.CraftAmount = 1;
             // The three iron helmet prefabs share 20 Iron and 2 DeerHide, with 5 Iron to upgrade.
-            ItemManager.Item helmetcorinth = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item helmetIronImperial = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_helmet_iron_imperial");
-            helmetcorinth.Crafting.Add("forge", 1);
-            helmetcorinth.RequiredItems.Add("Iron", 20, 0);
-            helmetcorinth.RequiredItems.Add("DeerHide", 2, 0);
-            helmetcorinth.RequiredUpgradeItems.Add("Iron", 5, 0);
-            helmetcorinth.CraftAmount = 1;
-            ItemManager.Item ironitem = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            helmetIronImperial.Crafting.Add("forge", 1);
+            helmetIronImperial.RequiredItems.Add("Iron", 20, 0);
+            helmetIronImperial.RequiredItems.Add("DeerHide", 2, 0);
+            helmetIronImperial.RequiredUpgradeItems.Add("Iron", 5, 0);
+            helmetIronImperial.CraftAmount = 1;
+            ItemManager.Item helmetIronone = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_helmet_ironone");
-            ironitem.Crafting.Add("forge", 1);
-            ironitem.RequiredItems.Add("Iron", 20, 0);
-            ironitem.RequiredItems.Add("DeerHide", 2, 0);
-            ironitem.RequiredUpgradeItems.Add("Iron", 5, 0);
-            ironitem.CraftAmount = 1;
-            ItemManager.Item helmetgallic = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            helmetIronone.Crafting.Add("forge", 1);
+            helmetIronone.RequiredItems.Add("Iron", 20, 0);
+            helmetIronone.RequiredItems.Add("DeerHide", 2, 0);
+            helmetIronone.RequiredUpgradeItems.Add("Iron", 5, 0);
+            helmetIronone.CraftAmount = 1;
+            ItemManager.Item helmetMonteforinto = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_helmet_monteforinto");
-            helmetgallic.Crafting.Add("forge", 1);
-            helmetgallic.RequiredItems.Add("Iron", 20, 0);
-            helmetgallic.RequiredItems.Add("DeerHide", 2, 0);
-            helmetgallic.RequiredUpgradeItems.Add("Iron", 5, 0);
-            helmetgallic.CraftAmount = 1;
+            helmetMonteforinto.Crafting.Add("forge", 1);
+            helmetMonteforinto.RequiredItems.Add("Iron", 20, 0);
+            helmetMonteforinto.RequiredItems.Add("DeerHide", 2, 0);
+            helmetMonteforinto.RequiredUpgradeItems.Add("Iron", 5, 0);
+            helmetMonteforinto.CraftAmount = 1;
             // This recipe is identical to the iron helmets above: 20 Iron and 2 DeerHide to craft,
             // 5 Iron to upgrade.
-            ItemManager.Item mudFilledWheelPiece55 = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
+            ItemManager.Item staffWood = new ItemManager.Item(assetBundleFileName: "teq_cel_armory_bundle",
                 prefabName: "teq_celt_staff_wood");
-            mudFilledWheelPiece55.Crafting.Add("forge", 1);
-            mudFilledWheelPiece55.RequiredItems.Add("Iron", 20, 0);
-            mudFilledWheelPiece55.RequiredItems.Add("DeerHide", 2, 0);
-            mudFilledWheelPiece55.RequiredUpgradeItems.Add("Iron", 5, 0);
-            mudFilledWheelPiece55.CraftAmount = 1;
+            staffWood.Crafting.Add("forge", 1);
+            staffWood.RequiredItems.Add("Iron", 20, 0);
+            staffWood.RequiredItems.Add("DeerHide", 2, 0);
+            staffWood.RequiredUpgradeItems.Add("Iron", 5, 0);
+            staffWood.CraftAmount = 1;
             // These are the effect, sound and projectile prefabs, registered from the same bundle
             // without any recipe. Each name must match a prefab inside the bundle.
             // RegisterAssetBundle is called again for every prefab with the same bundle name and
