@@ -634,8 +634,7 @@ namespace CelticArmory
 
             // This applies every Harmony patch class in this assembly under the GUID id. It runs
             // only after all items and prefabs above have been registered.
-            Assembly assembly = Assembly.GetExecutingAssembly();
-            _harmony.PatchAll(assembly);
+            _harmony.PatchAll(Assembly.GetExecutingAssembly());
             // This is started after every config entry above has been bound. A reload triggered
             // from disk can then only affect entries that already exist.
             SetupWatcher();
